@@ -208,7 +208,7 @@ using UnityEngine.UI;
                 }
             }
 
-            LevelScore.text = scoreCounter.ToString();
+            LevelScore.text = Score.ToString();
             // The timer only runs while the game has started and is neither over nor paused.
             if (!isGameOver && !isGamePaused && isGameStart)
         {
