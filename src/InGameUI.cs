@@ -216,8 +216,8 @@ using UnityEngine.UI;
             TimeTaken += Time.deltaTime;
             TotalTime = (int)TotalGameTime;
             float minutes = Mathf.Floor(TotalGameTime / 60);
-            // Example: 125.4 seconds left gives minutes 2 and seconds 5.4, shown as "2:05".
-            float seconds = TotalGameTime % 60;
+            // Example: 125.4 seconds left gives minutes 2 and seconds 5, shown as "2:05".
+            float seconds = Mathf.Floor(TotalGameTime % 60);
             string TimeRemainingStr = string.Format("{0:0}:{1:00}", minutes, seconds);
             TotalRtime = (int)TimeTaken;
             TimeRemaining.text = TimeRemainingStr;
