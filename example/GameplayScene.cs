@@ -158,9 +158,13 @@ public class GameplayScene
     {
         Engine.Frame();
         GameObject point = GameObject.FindGameObjectWithTag("character park");
+        if (point == null)
+        {
+            return;
+        }
         foreach (GameObject passenger in GameObject.FindGameObjectsWithTag("passenger"))
         {
-            if (point != null && Vector3.Distance(passenger.transform.position, point.transform.position) < 0.5f)
+            if (Vector3.Distance(passenger.transform.position, point.transform.position) < 0.5f)
             {
                 point.SendMessage("OnTriggerEnter", passenger.GetComponent<BoxCollider>());
             }

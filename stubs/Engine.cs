@@ -129,8 +129,9 @@ namespace UnityEngine
             fresh.ForEach(b => b.started = true);
             fresh.ForEach(b => b.Call("Awake"));
             fresh.ForEach(b => b.Call("Start"));
-            Behaviours().ForEach(b => { if (Live(b)) b.Call("Update"); });
-            Behaviours().ForEach(b => { if (Live(b)) b.Call("FixedUpdate"); });
+            List<MonoBehaviour> behaviours = Behaviours();
+            behaviours.ForEach(b => { if (Live(b)) b.Call("Update"); });
+            behaviours.ForEach(b => { if (Live(b)) b.Call("FixedUpdate"); });
             foreach (var invoke in invokes.Where(i => i.due <= time).ToList())
             {
                 invokes.Remove(invoke);
