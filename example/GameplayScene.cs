@@ -181,11 +181,14 @@ public class GameplayScene
         return condition();
     }
 
+    /// <summary>Steps for the given seconds of game time.</summary>
+    public void Wait(float seconds) => StepUntil(() => false, seconds);
+
     /// <summary>Drives the bulldozer onto a point, a second of game time.</summary>
     public void DriveTo(Vector3 position)
     {
         player.transform.position = new Vector3(position.x, 1, position.z);
-        StepUntil(() => false, 1);
+        Wait(1);
     }
 
     /// <summary>What physics reports when the blade meets a collider: only a lowered blade's collider is armed.</summary>

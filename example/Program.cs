@@ -10,14 +10,14 @@ GameplayScene scene = GameplayScene.Load(level);
 InGameUI ui = scene.ui;
 bool Over() => ui.sucessDiaAnim.GetBool("Exit") || ui.timeupAnim.GetBool("Exit") || ui.damegedanim.GetBool("Exit");
 
-scene.StepUntil(() => false, 0.5f);
+scene.Wait(0.5f);
 Console.WriteLine($"Level {level}: the bulldozer is at {scene.player.transform.position}, start dialog open = {ui.startDiaanim.GetBool("Exit")}");
 ui.StartOk();
 Console.WriteLine($"Start dialog OK: {ui.TotalGameTime} s on the clock");
 
 BulldozerControls controls = scene.player.GetComponent<BulldozerControls>();
 CnInputManager.SetAxis("Horizontal1", 1);
-scene.StepUntil(() => false, 4);
+scene.Wait(4);
 Console.WriteLine($"Joystick held 4 s: lever at {controls.Lever.transform.localEulerAngles.x:0} degrees, engine sound {controls.aud.isPlaying}");
 CnInputManager.SetAxis("Horizontal1", 0);
 scene.bladeSlider.value = 1;

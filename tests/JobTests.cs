@@ -88,7 +88,7 @@ public partial class JobTests : SceneTest
     {
         GameplayScene scene = GameplayScene.Load(5);
         Assert.False(scene.player.activeSelf);
-        Seconds(scene, 0.5f);
+        scene.Wait(0.5f);
         InGameUI ui = scene.ui;
         Assert.True(scene.player.activeSelf);
         Assert.Equal(ui.spawns[2].position, scene.player.transform.position);
@@ -98,14 +98,14 @@ public partial class JobTests : SceneTest
         Assert.Equal(1700, ui.targetScore);
 
         ui.StartOk();
-        Seconds(scene, 0.5f);
+        scene.Wait(0.5f);
         Assert.Equal("5:49", ui.TimeRemaining.text);
         ui.TotalGameTime = 0.01f;
         scene.Step();
         Assert.True(ui.timeupAnim.GetBool("Exit"));
-        Seconds(scene, 1.9f);
+        scene.Wait(1.9f);
         Assert.Equal(1, Time.timeScale);
-        Seconds(scene, 0.2f);
+        scene.Wait(0.2f);
         Assert.Equal(0, Time.timeScale);
     }
 
@@ -120,9 +120,9 @@ public partial class JobTests : SceneTest
         {
             scene.BladeMeets(cube);
         }
-        Seconds(scene, 2.9f);
+        scene.Wait(2.9f);
         Assert.False(scene.ui.sucessDiaAnim.GetBool("Exit"));
-        Seconds(scene, 0.2f);
+        scene.Wait(0.2f);
         Assert.True(scene.ui.sucessDiaAnim.GetBool("Exit"));
         Assert.Equal(1, PlayerPrefs.GetInt("unlockLevel"));
         Assert.Equal(1000, PlayerPrefs.GetInt("TotalEarning"));
@@ -133,16 +133,16 @@ public partial class JobTests : SceneTest
     {
         GameplayScene scene = Play(4);
         InGameUI ui = scene.ui;
-        Seconds(scene, 0.5f);
+        scene.Wait(0.5f);
         ui.BtnPause();
         Assert.True(ui.Pauseanim.GetBool("Exit"));
         string shown = ui.TimeRemaining.text;
-        Seconds(scene, 2.1f);
+        scene.Wait(2.1f);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(shown, ui.TimeRemaining.text);
         ui.BtnResume();
         Assert.Equal(1, Time.timeScale);
-        Seconds(scene, 1);
+        scene.Wait(1);
         Assert.NotEqual(shown, ui.TimeRemaining.text);
 
         GameManager.Instance.adcount = 2;
@@ -198,11 +198,11 @@ public partial class JobTests : SceneTest
         BulldozerControls controls = scene.player.GetComponent<BulldozerControls>();
         CnInputManager.SetAxis("Horizontal1", 1);
         CnInputManager.SetAxis("Vertical1", -1);
-        Seconds(scene, 1);
+        scene.Wait(1);
         Assert.Equal(350, controls.Lever.transform.localEulerAngles.x, 2);
         Assert.Equal(10, controls.Blade.transform.localEulerAngles.x, 2);
         Assert.True(controls.aud.isPlaying && controls.cam.activeSelf);
-        Seconds(scene, 3);
+        scene.Wait(3);
         Assert.Equal(new Vector3(330, 270, 0), controls.Lever.transform.localEulerAngles);
         Assert.Equal(20, controls.Blade.transform.localEulerAngles.x);
 

@@ -35,10 +35,10 @@ public partial class JobTests
             box.SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.FindGameObjectWithTag("container") });
         }
         // Late enough that LateSuccess comes before the crash's TimeScaleZero freezes game time.
-        Seconds(scene, 2);
+        scene.Wait(2);
         scene.ui.DiaDamaged();
         Assert.True(scene.ui.damegedanim.GetBool("Exit"));
-        Seconds(scene, 3);
+        scene.Wait(3);
         Assert.False(scene.ui.sucessDiaAnim.GetBool("Exit"));
         Assert.Equal(0, PlayerPrefs.GetInt("unlockLevel"));
     }

@@ -34,12 +34,10 @@ public abstract class SceneTest
     protected static GameplayScene Play(int level)
     {
         GameplayScene scene = GameplayScene.Load(level);
-        Seconds(scene, 0.5f);
+        scene.Wait(0.5f);
         scene.ui.StartOk();
         return scene;
     }
-
-    protected static void Seconds(GameplayScene scene, float seconds) => scene.StepUntil(() => false, seconds);
 
     protected static void Steps(GameplayScene scene, int count)
     {
