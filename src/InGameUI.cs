@@ -183,8 +183,8 @@ using UnityEngine.UI;
             {
                 if (stones.Length == 0)
                 {
-                    // This runs every frame while the count stays at zero, so DiaLogSuccess is
-                    // scheduled and an ad shown again on each frame until the level ends.
+                    // This runs every frame while the count stays at zero; DiaLogSuccess schedules
+                    // the win and shows an ad only before the game is over and while no win is pending.
                     DiaLogSuccess();
                 }
             }
@@ -278,8 +278,11 @@ using UnityEngine.UI;
 	/// </summary>
 	public void DiaLogSuccess()
 	{
-        Invoke("LateSuccess", 3);
-        showAdAction();
+        if (!isGameOver && !IsInvoking("LateSuccess"))
+        {
+            Invoke("LateSuccess", 3);
+            showAdAction();
+        }
     }
     public void LateSuccess()
     {

@@ -99,6 +99,8 @@ namespace UnityEngine
             Engine.invokes.Add((this, methodName, Engine.time + time));
         }
 
+        public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.target == this && i.method == methodName);
+
         internal void Call(string methodName, object value = null)
         {
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

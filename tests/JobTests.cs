@@ -116,6 +116,7 @@ public partial class JobTests : SceneTest
         scene.ui.ParkScore();
         scene.bladeSlider.value = 1;
         scene.Step();
+        int ads = GameManager.Instance.adcount;
         foreach (GameObject cube in GameObject.FindGameObjectsWithTag("cube"))
         {
             scene.BladeMeets(cube);
@@ -126,6 +127,8 @@ public partial class JobTests : SceneTest
         Assert.True(scene.ui.sucessDiaAnim.GetBool("Exit"));
         Assert.Equal(1, PlayerPrefs.GetInt("unlockLevel"));
         Assert.Equal(1000, PlayerPrefs.GetInt("TotalEarning"));
+        scene.Wait(1);
+        Assert.Equal(ads + 1, GameManager.Instance.adcount);
     }
 
     [Fact]
