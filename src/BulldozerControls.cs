@@ -33,8 +33,8 @@ public class BulldozerControls : MonoBehaviour
         }
         else
         {
-            // PlayOneShot runs every frame while held, so clips overlap.
-            aud.PlayOneShot(clp);
+            // A new clip starts only once the last one has ended, so clips don't overlap.
+            if (!aud.isPlaying) aud.PlayOneShot(clp);
             cam.SetActive(true);
         }
 

@@ -97,12 +97,13 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Plays nothing; isPlaying holds from PlayOneShot until Stop.</summary>
+    /// <summary>Plays nothing; counts the one-shots started since the last Stop, which ends them all.</summary>
     public class AudioSource : Behaviour
     {
-        public bool isPlaying { get; private set; }
+        public int voices { get; private set; }
+        public bool isPlaying => voices > 0;
 
-        public void PlayOneShot(AudioClip clip) => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void PlayOneShot(AudioClip clip) => voices++;
+        public void Stop() => voices = 0;
     }
 }

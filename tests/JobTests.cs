@@ -205,6 +205,7 @@ public partial class JobTests : SceneTest
         Assert.Equal(350, controls.Lever.transform.localEulerAngles.x, 2);
         Assert.Equal(10, controls.Blade.transform.localEulerAngles.x, 2);
         Assert.True(controls.aud.isPlaying && controls.cam.activeSelf);
+        Assert.Equal(1, controls.aud.voices);
         scene.Wait(3);
         Assert.Equal(new Vector3(330, 270, 0), controls.Lever.transform.localEulerAngles);
         Assert.Equal(20, controls.Blade.transform.localEulerAngles.x);
