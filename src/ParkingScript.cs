@@ -143,8 +143,8 @@ public class ParkingScript : MonoBehaviour {
         GameObject.FindGameObjectWithTag("GameUI").GetComponent<InGameUI>().DeActiveAll(true);
         aud.PlayOneShot(clp);
 
-        // After the last spot i equals parkings.Length, so this index is outside the array.
-        if (parkings[i] != null)
+        // After the last spot i equals parkings.Length and no spot is left to open.
+        if (i < parkings.Length && parkings[i] != null)
         {
             parkings[i].SetActive(true);
         }

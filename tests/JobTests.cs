@@ -296,6 +296,8 @@ public partial class JobTests : SceneTest
         Assert.True(scene.StepUntil(() => scene.ui.sucessDiaAnim.GetBool("Exit"), 10));
         Assert.False(scene.parking.anim.GetBool("Exit"));
         Assert.Equal(4, PlayerPrefs.GetInt("unlockLevel"));
+        scene.ui.ParkingObjective();
+        Assert.False(scene.player.GetComponent<Rigidbody>().isKinematic);
     }
 
     [Fact]
