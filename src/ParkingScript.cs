@@ -47,9 +47,7 @@ public class ParkingScript : MonoBehaviour {
     }
             if (GameObject.FindGameObjectWithTag("Parking") != null)
         {
-            Vector3 fwd = transform.TransformDirection(Vector3.forward);
             parkingarea = GameObject.FindGameObjectWithTag("Parking");
-            Vector3 toOther = parkingarea.transform.position - transform.position;
             dot = Vector3.Dot(transform.forward, parkingarea.transform.forward);
         }
 
@@ -71,7 +69,7 @@ public class ParkingScript : MonoBehaviour {
                 if (parkslider.GetComponent<Slider>().value == 0)
                 {
                         // check stops a spot from parking twice until ObjectiveOK clears it; index
-                        // 1 drops a passenger off, index 2 picks one up.
+                        // 1 picks a passenger up, index 2 drops one off.
                         if (!check && parking.GetComponent<ParkingIndex>().indexofparking == 1)
                         {
                             Park();
@@ -81,9 +79,6 @@ public class ParkingScript : MonoBehaviour {
                         {
                             Park2();
                             check = true;
-                        }
-                        if (i < parkings.Length) 
-                        {
                         }
                 }
 
