@@ -59,7 +59,7 @@ public class VehicleSelection : MonoBehaviour {
         // This label uses the previous frame's price, since currCarPrice is set just below; it is
         // correct from the next frame on.
         if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + i) == i) {
-            price.text = "Mine".ToString();
+            price.text = "Mine";
         } else {
             price.text = currCarPrice.ToString();
         }
